@@ -1,0 +1,60 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+/// <summary>
+///     Main window of the game, hosting the game board and its menus.
+/// </summary>
+public sealed partial class MainForm : BaseForm
+{
+    private IContainer components;
+    private MenuStrip menuStrip;
+    private Panel panel1;
+    private ToolStripMenuItem toolStripMenuItem1;
+    private ToolStripMenuItem toolStripMenuItem2;
+    private ToolStripSeparator toolStripSeparator1;
+    private ToolStripMenuItem toolStripMenuItem3;
+    private ToolStripSeparator toolStripSeparator2;
+    private ToolStripMenuItem toolStripMenuItem4;
+    private ToolStripMenuItem toolStripMenuItem5;
+    private ToolStripMenuItem toolStripMenuItem6;
+    private ToolStripMenuItem toolStripMenuItem7;
+    private TetrisGameControl gameControl;
+    private ToolStripMenuItem toolStripMenuItem8;
+    private Panel panel2;
+    private Label label1;
+    private Button button1;
+    private Button button2;
+    private Panel panel3;
+    private ToolStripMenuItem toolStripMenuItem9;
+    private ToolStripMenuItem toolStripMenuItem10;
+    private bool stateFlag1;
+    private bool stateFlag2;
+
+    public MainForm()
+    {
+        // This must run first, because gameControl is created here and is used below.
+        InitializeComponent();
+        // Assigned after InitializeComponent, so it overrides any designer start position.
+        StartPosition = FormStartPosition.CenterScreen;
+        Load +=
+            MainFormLoad;
+
+        // Registers OnGameOver with the game control once for the life of this form.
+        gameControl.AddGameOverHandler(
+            new GameOverHandler(OnGameOver));
+    }
+
+    /// <summary>
+    /// Designer-created components are disposed only on explicit disposal, before the base form
+    /// cleans up.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && components != null)
+        {
+            components.Dispose();
+        }
+
+        base.Dispose(disposing);
+    }
+}
