@@ -57,4 +57,37 @@ public sealed partial class MainForm : BaseForm
 
         base.Dispose(disposing);
     }
+
+    private void MainFormLoad(object sender, System.EventArgs e)
+    {
+        SetBlockImage(0);
+        NewGameClick(sender, e);
+    }
+
+    /// <summary>
+    /// Shows the game-over notice, whose buttons start a new game or close the window.
+    /// </summary>
+    private void OnGameOver(object sender, System.EventArgs e)
+    {
+        panel2.Visible = true;
+        panel2.BringToFront();
+        button1.Focus();
+    }
+
+    private void SetBlockImage(int index)
+    {
+        gameControl.blockImage = (System.Drawing.Image)new ImageComponent().t(index).Clone();
+    }
+
+    private void NewGameClick(object sender, System.EventArgs e)
+    {
+        panel2.Visible = false;
+        gameControl.RestartGame();
+        gameControl.Focus();
+    }
+
+    private void ExitClick(object sender, System.EventArgs e)
+    {
+        Close();
+    }
 }

@@ -29,4 +29,12 @@ internal sealed class ServiceStub
     public ServiceStub()
     {
     }
+
+    /// <summary>
+    ///     The colour themes of the game board.
+    /// </summary>
+    internal enum ColorTheme
+    {
+        Standard
+    }
 }
