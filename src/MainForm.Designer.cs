@@ -6,15 +6,109 @@ public sealed partial class MainForm
     private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
+        this.menuStrip = new MenuStrip();
+        this.toolStripMenuItem1 = new ToolStripMenuItem();
+        this.toolStripMenuItem2 = new ToolStripMenuItem();
+        this.toolStripMenuItem3 = new ToolStripMenuItem();
+        this.toolStripSeparator1 = new ToolStripSeparator();
+        this.toolStripMenuItem4 = new ToolStripMenuItem();
+        this.toolStripMenuItem5 = new ToolStripMenuItem();
+        this.toolStripMenuItem6 = new ToolStripMenuItem();
+        this.toolStripMenuItem7 = new ToolStripMenuItem();
+        this.toolStripMenuItem8 = new ToolStripMenuItem();
+        this.toolStripMenuItem9 = new ToolStripMenuItem();
         this.panel1 = new Panel();
         this.gameControl = new TetrisGameControl();
         this.panel2 = new Panel();
         this.label1 = new Label();
         this.button1 = new Button();
         this.button2 = new Button();
+        this.menuStrip.SuspendLayout();
         this.panel1.SuspendLayout();
         this.panel2.SuspendLayout();
         this.SuspendLayout();
+        //
+        // menuStrip
+        //
+        this.menuStrip.Items.AddRange(new ToolStripItem[] {
+            this.toolStripMenuItem1,
+            this.toolStripMenuItem5,
+            this.toolStripMenuItem8});
+        this.menuStrip.Location = new Point(0, 0);
+        this.menuStrip.Name = "menuStrip";
+        this.menuStrip.Size = new Size(360, 24);
+        this.menuStrip.TabIndex = 1;
+        //
+        // toolStripMenuItem1
+        //
+        this.toolStripMenuItem1.DropDownItems.AddRange(new ToolStripItem[] {
+            this.toolStripMenuItem2,
+            this.toolStripMenuItem3,
+            this.toolStripSeparator1,
+            this.toolStripMenuItem4});
+        this.toolStripMenuItem1.Name = "toolStripMenuItem1";
+        this.toolStripMenuItem1.Text = "&Game";
+        //
+        // toolStripMenuItem2
+        //
+        this.toolStripMenuItem2.Name = "toolStripMenuItem2";
+        this.toolStripMenuItem2.ShortcutKeys = Keys.F2;
+        this.toolStripMenuItem2.Text = "&New Game";
+        this.toolStripMenuItem2.Click += new System.EventHandler(this.NewGameClick);
+        //
+        // toolStripMenuItem3
+        //
+        this.toolStripMenuItem3.Name = "toolStripMenuItem3";
+        this.toolStripMenuItem3.ShortcutKeys = Keys.F3;
+        this.toolStripMenuItem3.Text = "&Pause";
+        this.toolStripMenuItem3.Click += new System.EventHandler(this.PauseClick);
+        //
+        // toolStripSeparator1
+        //
+        this.toolStripSeparator1.Name = "toolStripSeparator1";
+        //
+        // toolStripMenuItem4
+        //
+        this.toolStripMenuItem4.Name = "toolStripMenuItem4";
+        this.toolStripMenuItem4.Text = "E&xit";
+        this.toolStripMenuItem4.Click += new System.EventHandler(this.ExitClick);
+        //
+        // toolStripMenuItem5
+        //
+        this.toolStripMenuItem5.DropDownItems.AddRange(new ToolStripItem[] {
+            this.toolStripMenuItem6,
+            this.toolStripMenuItem7});
+        this.toolStripMenuItem5.Name = "toolStripMenuItem5";
+        this.toolStripMenuItem5.Text = "&Options";
+        //
+        // toolStripMenuItem6
+        //
+        this.toolStripMenuItem6.Name = "toolStripMenuItem6";
+        this.toolStripMenuItem6.ShortcutKeys = Keys.F4;
+        this.toolStripMenuItem6.Text = "&Block Image...";
+        this.toolStripMenuItem6.Click += new System.EventHandler(this.BlockImageClick);
+        //
+        // toolStripMenuItem7
+        //
+        this.toolStripMenuItem7.Checked = true;
+        this.toolStripMenuItem7.Name = "toolStripMenuItem7";
+        this.toolStripMenuItem7.ShortcutKeys = Keys.F5;
+        this.toolStripMenuItem7.Text = "G&rid";
+        this.toolStripMenuItem7.Click += new System.EventHandler(this.GridClick);
+        //
+        // toolStripMenuItem8
+        //
+        this.toolStripMenuItem8.DropDownItems.AddRange(new ToolStripItem[] {
+            this.toolStripMenuItem9});
+        this.toolStripMenuItem8.Name = "toolStripMenuItem8";
+        this.toolStripMenuItem8.Text = "&Help";
+        //
+        // toolStripMenuItem9
+        //
+        this.toolStripMenuItem9.Name = "toolStripMenuItem9";
+        this.toolStripMenuItem9.ShortcutKeys = Keys.F1;
+        this.toolStripMenuItem9.Text = "&About...";
+        this.toolStripMenuItem9.Click += new System.EventHandler(this.AboutClick);
         //
         // panel1
         //
@@ -80,14 +174,19 @@ public sealed partial class MainForm
         // MainForm
         //
         this.AutoScaleMode = AutoScaleMode.None;
-        this.ClientSize = new Size(360, 421);
+        this.ClientSize = new Size(360, 445);
         this.Controls.Add(this.panel1);
+        this.Controls.Add(this.menuStrip);
         this.FormBorderStyle = FormBorderStyle.FixedSingle;
+        this.MainMenuStrip = this.menuStrip;
         this.MaximizeBox = false;
         this.Name = "MainForm";
         this.Text = "Falling Blocks";
+        this.menuStrip.ResumeLayout(false);
+        this.menuStrip.PerformLayout();
         this.panel1.ResumeLayout(false);
         this.panel2.ResumeLayout(false);
         this.ResumeLayout(false);
+        this.PerformLayout();
     }
 }

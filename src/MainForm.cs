@@ -29,6 +29,7 @@ public sealed partial class MainForm : BaseForm
     private ToolStripMenuItem toolStripMenuItem10;
     private bool stateFlag1;
     private bool stateFlag2;
+    private int blockImageIndex;
 
     public MainForm()
     {
@@ -58,6 +59,20 @@ public sealed partial class MainForm : BaseForm
         base.Dispose(disposing);
     }
 
+    /// <summary>
+    /// Return resumes a paused game; while paused the board lets only Return and F1-F5 through.
+    /// </summary>
+    protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+    {
+        if (keyData == Keys.Return && gameControl.GetAutoPlay())
+        {
+            PauseClick(this, System.EventArgs.Empty);
+            return true;
+        }
+
+        return base.ProcessCmdKey(ref msg, keyData);
+    }
+
     private void MainFormLoad(object sender, System.EventArgs e)
     {
         SetBlockImage(0);
@@ -76,6 +91,7 @@ public sealed partial class MainForm : BaseForm
 
     private void SetBlockImage(int index)
     {
+        blockImageIndex = index;
         gameControl.blockImage = (System.Drawing.Image)new ImageComponent().t(index).Clone();
     }
 
@@ -83,6 +99,49 @@ public sealed partial class MainForm : BaseForm
     {
         panel2.Visible = false;
         gameControl.RestartGame();
+        toolStripMenuItem3.Checked = gameControl.GetAutoPlay();
+        gameControl.Focus();
+    }
+
+    private void PauseClick(object sender, System.EventArgs e)
+    {
+        gameControl.SetAutoPlay(!gameControl.GetAutoPlay());
+        toolStripMenuItem3.Checked = gameControl.GetAutoPlay();
+        gameControl.Focus();
+    }
+
+    /// <summary>
+    /// OK draws the locked cells in the chosen image; Cancel keeps the previous one.
+    /// </summary>
+    private void BlockImageClick(object sender, System.EventArgs e)
+    {
+        using (ImageSelectionDialog dialog = new ImageSelectionDialog())
+        {
+            dialog.SetSelectedIndex(blockImageIndex);
+            if (dialog.ShowDialog(this) == DialogResult.OK)
+            {
+                SetBlockImage(dialog.GetSelectedIndex());
+                gameControl.RenderLockedCells();
+            }
+        }
+
+        gameControl.Focus();
+    }
+
+    private void GridClick(object sender, System.EventArgs e)
+    {
+        gameControl.SetShowGrid(!gameControl.GetShowGrid());
+        toolStripMenuItem7.Checked = gameControl.GetShowGrid();
+        gameControl.Focus();
+    }
+
+    private void AboutClick(object sender, System.EventArgs e)
+    {
+        using (AboutDialog dialog = new AboutDialog())
+        {
+            dialog.ShowDialog(this);
+        }
+
         gameControl.Focus();
     }
 

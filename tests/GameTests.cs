@@ -238,7 +238,7 @@ public class GameTests
     }
 
     /// <summary>Drops a square onto a board stacked up to row 1, so that it locks above the top.</summary>
-    private static void StackToTheTop(TetrisGameControl game)
+    internal static void StackToTheTop(TetrisGameControl game)
     {
         game.StopTimer();
         FillRows(game, 1, 23, 0);
