@@ -95,6 +95,8 @@ public sealed class TetrisGameControl : UserControl
 
 	private GameOverHandler gameOverHandler;
 
+	private static readonly System.Random random = new System.Random();
+
 	public TetrisGameControl()
 	{
 		InitializeComponent();
@@ -444,7 +446,7 @@ public sealed class TetrisGameControl : UserControl
 				// playing stays true.
 				StopGame(raiseGameOver: false);
 			}
-			else
+			else if (playing)
 			{
 				BeginGame(reset: false, createCells: false);
 			}
@@ -471,13 +473,13 @@ public sealed class TetrisGameControl : UserControl
 			DrawNextPiece();
 			linesSinceLevelUp = 0;
 			SpawnPiece();
-			// A reset restarts at 1000 ms rather than the configured speed.
-			gameTimer.Interval = 1000;
+			// A reset restarts at the configured speed.
+			gameTimer.Interval = speed;
 			level = 1;
 			score = 0m;
 			levelLabel.Text = string.Format(StringResolver.fz(-356820608), level);
 			scoreLabel.Text = score.ToString();
-			// This call also starts the timer through ApplyAutoPlay.
+			// This call leaves demo mode; the timer starts below.
 			SetAutoPlay(value: false);
 		}
 		gameTimer.Start();
@@ -851,7 +853,7 @@ public sealed class TetrisGameControl : UserControl
 
 	public void RollNextShape()
 	{
-		int shape = new System.Random().Next(7);
+		int shape = random.Next(7);
 		BuildNextShape(shape);
 	}
 
@@ -993,6 +995,13 @@ public sealed class TetrisGameControl : UserControl
 	{
 		if (!base.DesignMode)
 		{
+			if (boardCells != null)
+			{
+				foreach (System.Windows.Forms.PictureBox oldCell in boardCells)
+				{
+					oldCell.Dispose();
+				}
+			}
 			boardPanel.Controls.Clear();
 			boardCells = new System.Windows.Forms.PictureBox[12, 24];
 			for (int i = 0; i < 24; i++)
@@ -1008,6 +1017,13 @@ public sealed class TetrisGameControl : UserControl
 					boardCells[j, i].Top = i * 16;
 					boardCells[j, i].BorderStyle = System.Windows.Forms.BorderStyle.None;
 					boardPanel.Controls.Add(boardCells[j, i]);
+				}
+			}
+			if (nextCells != null)
+			{
+				foreach (System.Windows.Forms.PictureBox oldCell in nextCells)
+				{
+					oldCell.Dispose();
 				}
 			}
 			nextPiecePanel.Controls.Clear();
@@ -1046,7 +1062,9 @@ public sealed class TetrisGameControl : UserControl
 		{
 			nextSection.SuspendLayout();
 			ImageComponent images = new ImageComponent();
+			Image previousImage = nextImage;
 			nextImage = (Image)images.t(nextShape).Clone();
+			images.Dispose();
 			for (int i = 0; i < 4; i++)
 			{
 				for (int j = 0; j < 4; j++)
@@ -1061,6 +1079,8 @@ public sealed class TetrisGameControl : UserControl
 					}
 				}
 			}
+			// Every preview cell now shows the new image, so the previous one is no longer drawn.
+			previousImage?.Dispose();
 		}
 		finally
 		{
@@ -1075,7 +1095,9 @@ public sealed class TetrisGameControl : UserControl
 			return;
 		}
 		ImageComponent images = new ImageComponent();
+		Image previousImage = currentImage;
 		currentImage = (Image)images.t(currentShape).Clone();
+		images.Dispose();
 		try
 		{
 			for (int i = 0; i < 24; i++)
@@ -1098,6 +1120,8 @@ public sealed class TetrisGameControl : UserControl
 					}
 				}
 			}
+			// No cell still shown holds the previous frame's image now.
+			previousImage?.Dispose();
 			int drawn = 0;
 			for (int k = 0; k < 4; k++)
 			{
@@ -1183,7 +1207,7 @@ public sealed class TetrisGameControl : UserControl
 			if (keyData == System.Windows.Forms.Keys.Return)
 			{
 				// Return reapplies the current demo setting. When demo mode is off, this resumes
-				// the timer without a reset.
+				// the timer of a game still in play without a reset.
 				ApplyAutoPlay();
 			}
 			if (!playing && System.Windows.Forms.Keys.F1 != keyData && System.Windows.Forms.Keys.F2 != keyData && System.Windows.Forms.Keys.F3 != keyData && System.Windows.Forms.Keys.F4 != keyData && System.Windows.Forms.Keys.F5 != keyData && System.Windows.Forms.Keys.Return != keyData)

@@ -213,7 +213,7 @@ public class GameTests
         Assert.Equal(points, game.score);
         Assert.Equal(level, game.level);
         Assert.Equal(carried, game.linesSinceLevelUp);
-        Assert.Equal(level == 2 ? 990 : 1000, game.gameTimer.Interval);
+        Assert.Equal(level == 2 ? 1190 : 1200, game.gameTimer.Interval);
         Assert.Equal(1, game.board[1, 23]);
         Assert.Equal(rows == 4 ? 0 : 1, game.board[0, 23]);
     }
@@ -227,6 +227,8 @@ public class GameTests
         StackToTheTop(game);
         Assert.Equal(1, raised);
         Assert.False(game.IsPlaying());
+        Press(game, Keys.Return);
+        Assert.False(game.IsPlaying() || game.gameTimer.Enabled);
         game = NewGame();
         game.AddGameOverHandler((sender, e) => raised++);
         FillRows(game, 1, 23, 0);

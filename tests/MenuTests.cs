@@ -61,7 +61,10 @@ public class MenuTests
         using (MainForm form = ShowMainForm(out game))
         {
             GameTests.StackToTheTop(game);
+            PictureBox boardCell = GameTests.Field<PictureBox[,]>(game, "boardCells")[0, 0];
+            PictureBox nextCell = GameTests.Field<PictureBox[,]>(game, "nextCells")[0, 0];
             Click(form, "toolStripMenuItem2");
+            Assert.True(boardCell.IsDisposed && nextCell.IsDisposed);
             Assert.False(GameTests.Field<Panel>(form, "panel2").Visible);
             Assert.True(game.IsPlaying());
             Assert.Equal(0, game.board[5, 23]);
