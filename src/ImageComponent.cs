@@ -23,7 +23,7 @@ public sealed partial class ImageComponent
     /// <summary>
     ///     Returns the image of shape index; callers clone it.
     /// </summary>
-    internal Image t(int index)
+    internal Image GetImage(int index)
     {
         return imageList.Images[index];
     }

@@ -92,7 +92,7 @@ public sealed partial class MainForm : BaseForm
     private void SetBlockImage(int index)
     {
         blockImageIndex = index;
-        gameControl.blockImage = (System.Drawing.Image)new ImageComponent().t(index).Clone();
+        gameControl.blockImage = (System.Drawing.Image)new ImageComponent().GetImage(index).Clone();
     }
 
     private void NewGameClick(object sender, System.EventArgs e)

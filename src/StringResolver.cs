@@ -6,7 +6,7 @@
 /// </summary>
 internal static class StringResolver
 {
-    internal static string fz(int id)
+    internal static string Resolve(int id)
     {
         return string.Empty;
     }

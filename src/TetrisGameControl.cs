@@ -7,7 +7,7 @@ public sealed class TetrisGameControl : UserControl
 {
 	private IContainer components;
 
-	private ServiceStub.ColorTheme theme;
+	private BoardSettings.ColorTheme theme;
 
 	private bool showGrid;
 
@@ -106,12 +106,12 @@ public sealed class TetrisGameControl : UserControl
 		board = new int[12, 24];
 		currentPiece = new int[4, 4];
 		position = new Point(0, 0);
-		theme = ServiceStub.ColorTheme.Standard;
+		theme = BoardSettings.ColorTheme.Standard;
 		showGrid = true;
 		speed = 1200;
 		level = 1;
 		linesSinceLevelUp = 0;
-		ViewModelStub.bo(this);
+		ViewSettings.Apply(this);
 	}
 
 	protected override void Dispose(bool disposing)
@@ -161,52 +161,52 @@ public sealed class TetrisGameControl : UserControl
 		this.nextPiecePanel.BackColor = System.Drawing.Color.Black;
 		this.nextPiecePanel.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.nextPiecePanel.Location = new System.Drawing.Point(1, 26);
-		this.nextPiecePanel.Name = StringResolver.fz(-356819103);
+		this.nextPiecePanel.Name = StringResolver.Resolve(-356819103);
 		this.nextPiecePanel.Size = new System.Drawing.Size(96, 95);
 		this.nextPiecePanel.TabIndex = 1;
 		this.boardPanel.BackColor = System.Drawing.Color.White;
 		this.boardPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 		this.boardPanel.Location = new System.Drawing.Point(19, 18);
-		this.boardPanel.Name = StringResolver.fz(-356819186);
+		this.boardPanel.Name = StringResolver.Resolve(-356819186);
 		this.boardPanel.Size = new System.Drawing.Size(193, 385);
 		this.boardPanel.TabIndex = 3;
 		this.keyInputBox.Location = new System.Drawing.Point(260, 384);
-		this.keyInputBox.Name = StringResolver.fz(-356819137);
+		this.keyInputBox.Name = StringResolver.Resolve(-356819137);
 		this.keyInputBox.Size = new System.Drawing.Size(76, 19);
 		this.keyInputBox.TabIndex = 0;
-		this.keyInputBox.Text = StringResolver.fz(-356819150);
+		this.keyInputBox.Text = StringResolver.Resolve(-356819150);
 		this.keyInputBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnKeyInputKeyPress);
-		this.leftBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.fz(-356819165));
+		this.leftBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.Resolve(-356819165));
 		this.leftBorder.Location = new System.Drawing.Point(3, 18);
-		this.leftBorder.Name = StringResolver.fz(-356819003);
+		this.leftBorder.Name = StringResolver.Resolve(-356819003);
 		this.leftBorder.Size = new System.Drawing.Size(16, 385);
 		this.leftBorder.TabIndex = 2;
-		this.rightBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.fz(-356818953));
+		this.rightBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.Resolve(-356818953));
 		this.rightBorder.Location = new System.Drawing.Point(211, 18);
-		this.rightBorder.Name = StringResolver.fz(-356819048);
+		this.rightBorder.Name = StringResolver.Resolve(-356819048);
 		this.rightBorder.Size = new System.Drawing.Size(16, 385);
 		this.rightBorder.TabIndex = 4;
-		this.bottomBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.fz(-356819063));
+		this.bottomBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.Resolve(-356819063));
 		this.bottomBorder.Location = new System.Drawing.Point(3, 402);
-		this.bottomBorder.Name = StringResolver.fz(-356819031);
+		this.bottomBorder.Name = StringResolver.Resolve(-356819031);
 		this.bottomBorder.Size = new System.Drawing.Size(224, 16);
 		this.bottomBorder.TabIndex = 5;
-		this.topLeftBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.fz(-356819367));
+		this.topLeftBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.Resolve(-356819367));
 		this.topLeftBorder.Location = new System.Drawing.Point(3, 3);
-		this.topLeftBorder.Name = StringResolver.fz(-356819336);
+		this.topLeftBorder.Name = StringResolver.Resolve(-356819336);
 		this.topLeftBorder.Size = new System.Drawing.Size(64, 16);
 		this.topLeftBorder.TabIndex = 0;
-		this.topRightBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.fz(-356819353));
+		this.topRightBorder.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.Resolve(-356819353));
 		this.topRightBorder.Location = new System.Drawing.Point(163, 3);
-		this.topRightBorder.Name = StringResolver.fz(-356819451);
+		this.topRightBorder.Name = StringResolver.Resolve(-356819451);
 		this.topRightBorder.Size = new System.Drawing.Size(64, 16);
 		this.topRightBorder.TabIndex = 1;
 		this.scoreLabel.BackColor = System.Drawing.Color.Black;
 		this.scoreLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.scoreLabel.Font = new System.Drawing.Font(StringResolver.fz(-356819405), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
+		this.scoreLabel.Font = new System.Drawing.Font(StringResolver.Resolve(-356819405), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
 		this.scoreLabel.ForeColor = System.Drawing.Color.White;
 		this.scoreLabel.Location = new System.Drawing.Point(1, 26);
-		this.scoreLabel.Name = StringResolver.fz(-356819246);
+		this.scoreLabel.Name = StringResolver.Resolve(-356819246);
 		this.scoreLabel.Size = new System.Drawing.Size(96, 29);
 		this.scoreLabel.TabIndex = 5;
 		this.scoreLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -214,14 +214,14 @@ public sealed class TetrisGameControl : UserControl
 		this.sidePanel.Controls.Add(this.levelPanel);
 		this.sidePanel.Controls.Add(this.nextSection);
 		this.sidePanel.Location = new System.Drawing.Point(244, 0);
-		this.sidePanel.Name = StringResolver.fz(-356821074);
+		this.sidePanel.Name = StringResolver.Resolve(-356821074);
 		this.sidePanel.Size = new System.Drawing.Size(108, 354);
 		this.sidePanel.TabIndex = 6;
 		this.scorePanel.BackColor = System.Drawing.Color.SlateGray;
 		this.scorePanel.Controls.Add(this.scoreLabel);
 		this.scorePanel.Controls.Add(this.scoreHeaderPanel);
 		this.scorePanel.Location = new System.Drawing.Point(4, 252);
-		this.scorePanel.Name = StringResolver.fz(-356819261);
+		this.scorePanel.Name = StringResolver.Resolve(-356819261);
 		this.scorePanel.Padding = new System.Windows.Forms.Padding(1);
 		this.scorePanel.Size = new System.Drawing.Size(98, 56);
 		this.scorePanel.TabIndex = 9;
@@ -229,35 +229,35 @@ public sealed class TetrisGameControl : UserControl
 		this.scoreHeaderPanel.Controls.Add(this.scoreHeaderLabel);
 		this.scoreHeaderPanel.Dock = System.Windows.Forms.DockStyle.Top;
 		this.scoreHeaderPanel.Location = new System.Drawing.Point(1, 1);
-		this.scoreHeaderPanel.Name = StringResolver.fz(-356819212);
+		this.scoreHeaderPanel.Name = StringResolver.Resolve(-356819212);
 		this.scoreHeaderPanel.Padding = new System.Windows.Forms.Padding(0, 0, 0, 1);
 		this.scoreHeaderPanel.Size = new System.Drawing.Size(96, 25);
 		this.scoreHeaderPanel.TabIndex = 11;
 		this.scoreHeaderLabel.BackColor = System.Drawing.Color.Gray;
 		this.scoreHeaderLabel.Dock = System.Windows.Forms.DockStyle.Top;
-		this.scoreHeaderLabel.Font = new System.Drawing.Font(StringResolver.fz(-356821415), 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 128);
+		this.scoreHeaderLabel.Font = new System.Drawing.Font(StringResolver.Resolve(-356821415), 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 128);
 		this.scoreHeaderLabel.ForeColor = System.Drawing.Color.White;
-		this.scoreHeaderLabel.Image = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.fz(-356819232));
+		this.scoreHeaderLabel.Image = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.Resolve(-356819232));
 		this.scoreHeaderLabel.Location = new System.Drawing.Point(0, 0);
-		this.scoreHeaderLabel.Name = StringResolver.fz(-356819322);
+		this.scoreHeaderLabel.Name = StringResolver.Resolve(-356819322);
 		this.scoreHeaderLabel.Size = new System.Drawing.Size(96, 24);
 		this.scoreHeaderLabel.TabIndex = 5;
-		this.scoreHeaderLabel.Text = StringResolver.fz(-356819278);
+		this.scoreHeaderLabel.Text = StringResolver.Resolve(-356819278);
 		this.scoreHeaderLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		this.levelPanel.BackColor = System.Drawing.Color.SlateGray;
 		this.levelPanel.Controls.Add(this.levelLabel);
 		this.levelPanel.Controls.Add(this.levelHeaderPanel);
 		this.levelPanel.Location = new System.Drawing.Point(4, 168);
-		this.levelPanel.Name = StringResolver.fz(-356819295);
+		this.levelPanel.Name = StringResolver.Resolve(-356819295);
 		this.levelPanel.Padding = new System.Windows.Forms.Padding(1);
 		this.levelPanel.Size = new System.Drawing.Size(98, 56);
 		this.levelPanel.TabIndex = 8;
 		this.levelLabel.BackColor = System.Drawing.Color.Black;
 		this.levelLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.levelLabel.Font = new System.Drawing.Font(StringResolver.fz(-356819405), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
+		this.levelLabel.Font = new System.Drawing.Font(StringResolver.Resolve(-356819405), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
 		this.levelLabel.ForeColor = System.Drawing.Color.White;
 		this.levelLabel.Location = new System.Drawing.Point(1, 26);
-		this.levelLabel.Name = StringResolver.fz(-356820654);
+		this.levelLabel.Name = StringResolver.Resolve(-356820654);
 		this.levelLabel.Size = new System.Drawing.Size(96, 29);
 		this.levelLabel.TabIndex = 3;
 		this.levelLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -265,26 +265,26 @@ public sealed class TetrisGameControl : UserControl
 		this.levelHeaderPanel.Controls.Add(this.levelHeaderLabel);
 		this.levelHeaderPanel.Dock = System.Windows.Forms.DockStyle.Top;
 		this.levelHeaderPanel.Location = new System.Drawing.Point(1, 1);
-		this.levelHeaderPanel.Name = StringResolver.fz(-356820669);
+		this.levelHeaderPanel.Name = StringResolver.Resolve(-356820669);
 		this.levelHeaderPanel.Padding = new System.Windows.Forms.Padding(0, 0, 0, 1);
 		this.levelHeaderPanel.Size = new System.Drawing.Size(96, 25);
 		this.levelHeaderPanel.TabIndex = 11;
 		this.levelHeaderLabel.BackColor = System.Drawing.Color.Gray;
 		this.levelHeaderLabel.Dock = System.Windows.Forms.DockStyle.Top;
-		this.levelHeaderLabel.Font = new System.Drawing.Font(StringResolver.fz(-356821415), 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 128);
+		this.levelHeaderLabel.Font = new System.Drawing.Font(StringResolver.Resolve(-356821415), 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 128);
 		this.levelHeaderLabel.ForeColor = System.Drawing.Color.White;
-		this.levelHeaderLabel.Image = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.fz(-356820625));
+		this.levelHeaderLabel.Image = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.Resolve(-356820625));
 		this.levelHeaderLabel.Location = new System.Drawing.Point(0, 0);
-		this.levelHeaderLabel.Name = StringResolver.fz(-356820715);
+		this.levelHeaderLabel.Name = StringResolver.Resolve(-356820715);
 		this.levelHeaderLabel.Size = new System.Drawing.Size(96, 24);
 		this.levelHeaderLabel.TabIndex = 3;
-		this.levelHeaderLabel.Text = StringResolver.fz(-356820735);
+		this.levelHeaderLabel.Text = StringResolver.Resolve(-356820735);
 		this.levelHeaderLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		this.nextSection.BackColor = System.Drawing.Color.SlateGray;
 		this.nextSection.Controls.Add(this.nextPiecePanel);
 		this.nextSection.Controls.Add(this.nextHeaderPanel);
 		this.nextSection.Location = new System.Drawing.Point(4, 16);
-		this.nextSection.Name = StringResolver.fz(-356820688);
+		this.nextSection.Name = StringResolver.Resolve(-356820688);
 		this.nextSection.Padding = new System.Windows.Forms.Padding(1);
 		this.nextSection.Size = new System.Drawing.Size(98, 122);
 		this.nextSection.TabIndex = 7;
@@ -292,20 +292,20 @@ public sealed class TetrisGameControl : UserControl
 		this.nextHeaderPanel.Controls.Add(this.nextHeaderLabel);
 		this.nextHeaderPanel.Dock = System.Windows.Forms.DockStyle.Top;
 		this.nextHeaderPanel.Location = new System.Drawing.Point(1, 1);
-		this.nextHeaderPanel.Name = StringResolver.fz(-356820702);
+		this.nextHeaderPanel.Name = StringResolver.Resolve(-356820702);
 		this.nextHeaderPanel.Padding = new System.Windows.Forms.Padding(0, 0, 0, 1);
 		this.nextHeaderPanel.Size = new System.Drawing.Size(96, 25);
 		this.nextHeaderPanel.TabIndex = 10;
 		this.nextHeaderLabel.BackColor = System.Drawing.Color.Gray;
 		this.nextHeaderLabel.Dock = System.Windows.Forms.DockStyle.Top;
-		this.nextHeaderLabel.Font = new System.Drawing.Font(StringResolver.fz(-356821415), 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 128);
+		this.nextHeaderLabel.Font = new System.Drawing.Font(StringResolver.Resolve(-356821415), 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 128);
 		this.nextHeaderLabel.ForeColor = System.Drawing.Color.White;
-		this.nextHeaderLabel.Image = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.fz(-356820529));
+		this.nextHeaderLabel.Image = (System.Drawing.Image)componentResourceManager.GetObject(StringResolver.Resolve(-356820529));
 		this.nextHeaderLabel.Location = new System.Drawing.Point(0, 0);
-		this.nextHeaderLabel.Name = StringResolver.fz(-356820490);
+		this.nextHeaderLabel.Name = StringResolver.Resolve(-356820490);
 		this.nextHeaderLabel.Size = new System.Drawing.Size(96, 24);
 		this.nextHeaderLabel.TabIndex = 1;
-		this.nextHeaderLabel.Text = StringResolver.fz(-356820509);
+		this.nextHeaderLabel.Text = StringResolver.Resolve(-356820509);
 		this.nextHeaderLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		this.BackColor = System.Drawing.Color.Transparent;
 		this.Controls.Add(this.sidePanel);
@@ -316,7 +316,7 @@ public sealed class TetrisGameControl : UserControl
 		this.Controls.Add(this.leftBorder);
 		this.Controls.Add(this.keyInputBox);
 		this.Controls.Add(this.boardPanel);
-		this.Name = StringResolver.fz(-356820588);
+		this.Name = StringResolver.Resolve(-356820588);
 		this.Size = new System.Drawing.Size(386, 421);
 		this.Resize += new System.EventHandler(OnControlResize);
 		this.sidePanel.ResumeLayout(false);
@@ -330,15 +330,15 @@ public sealed class TetrisGameControl : UserControl
 		this.PerformLayout();
 	}
 
-	internal ServiceStub.ColorTheme GetTheme()
+	internal BoardSettings.ColorTheme GetTheme()
 	{
 		return theme;
 	}
 
-	internal void SetTheme(ServiceStub.ColorTheme value)
+	internal void SetTheme(BoardSettings.ColorTheme value)
 	{
 		theme = value;
-		ViewModelStub.bo(this);
+		ViewSettings.Apply(this);
 	}
 
 	public Color GetBoardColor()
@@ -399,7 +399,7 @@ public sealed class TetrisGameControl : UserControl
 	public void SetShowGrid(bool value)
 	{
 		showGrid = value;
-		ViewModelStub.bo(this);
+		ViewSettings.Apply(this);
 	}
 
 	public int GetSpeed()
@@ -477,7 +477,7 @@ public sealed class TetrisGameControl : UserControl
 			gameTimer.Interval = speed;
 			level = 1;
 			score = 0m;
-			levelLabel.Text = string.Format(StringResolver.fz(-356820608), level);
+			levelLabel.Text = string.Format(StringResolver.Resolve(-356820608), level);
 			scoreLabel.Text = score.ToString();
 			// This call leaves demo mode; the timer starts below.
 			SetAutoPlay(value: false);
@@ -599,7 +599,7 @@ public sealed class TetrisGameControl : UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ControllerStub.bl(this, ex);
+			ErrorReporter.Report(this, ex);
 		}
 		return placed;
 	}
@@ -687,7 +687,7 @@ public sealed class TetrisGameControl : UserControl
 								int cellY = position.Y + row;
 								if (0 <= cellX && 0 <= cellY && 1 == currentPiece[column, row] && 1 == board[cellX, cellY + 1])
 								{
-									System.Console.WriteLine(StringResolver.fz(-356820557) + board[cellX, cellY + 1] + StringResolver.fz(-356820900) + cellX + StringResolver.fz(-356820913) + cellY);
+									System.Console.WriteLine(StringResolver.Resolve(-356820557) + board[cellX, cellY + 1] + StringResolver.Resolve(-356820900) + cellX + StringResolver.Resolve(-356820913) + cellY);
 									return false;
 								}
 							}
@@ -711,7 +711,7 @@ public sealed class TetrisGameControl : UserControl
 		}
 		catch (System.Exception ex4)
 		{
-			ControllerStub.bl(this, ex4);
+			ErrorReporter.Report(this, ex4);
 			return false;
 		}
 	}
@@ -734,13 +734,13 @@ public sealed class TetrisGameControl : UserControl
 						{
 							nextRotation = rotation + 1;
 						}
-						new ModelStub().bk(currentShape, nextRotation, ref rotated);
+						new PieceBuilder().BuildPiece(currentShape, nextRotation, ref rotated);
 					}
 				}
 			}
 			catch (System.Exception ex)
 			{
-				ControllerStub.bl(this, ex);
+				ErrorReporter.Report(this, ex);
 				throw ex;
 			}
 			try
@@ -794,7 +794,7 @@ public sealed class TetrisGameControl : UserControl
 		}
 		catch (System.Exception ex3)
 		{
-			ControllerStub.bl(this, ex3);
+			ErrorReporter.Report(this, ex3);
 			return false;
 		}
 	}
@@ -846,7 +846,7 @@ public sealed class TetrisGameControl : UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ControllerStub.bl(this, ex);
+			ErrorReporter.Report(this, ex);
 		}
 		return result;
 	}
@@ -859,7 +859,7 @@ public sealed class TetrisGameControl : UserControl
 
 	public void BuildNextShape(int shape)
 	{
-		new ModelStub().bk(shape, 0, ref nextPiece);
+		new PieceBuilder().BuildPiece(shape, 0, ref nextPiece);
 		nextShape = shape;
 		DrawNextPiece();
 	}
@@ -879,7 +879,7 @@ public sealed class TetrisGameControl : UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ControllerStub.bl(this, ex);
+			ErrorReporter.Report(this, ex);
 		}
 	}
 
@@ -891,7 +891,7 @@ public sealed class TetrisGameControl : UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ControllerStub.bl(this, ex);
+			ErrorReporter.Report(this, ex);
 		}
 	}
 
@@ -919,7 +919,7 @@ public sealed class TetrisGameControl : UserControl
 				{
 					level++;
 				}
-				levelLabel.Text = string.Format(StringResolver.fz(-356820608), level);
+				levelLabel.Text = string.Format(StringResolver.Resolve(-356820608), level);
 			}
 			decimal points = 0m;
 			decimal maxScore = default(decimal);
@@ -1063,7 +1063,7 @@ public sealed class TetrisGameControl : UserControl
 			nextSection.SuspendLayout();
 			ImageComponent images = new ImageComponent();
 			Image previousImage = nextImage;
-			nextImage = (Image)images.t(nextShape).Clone();
+			nextImage = (Image)images.GetImage(nextShape).Clone();
 			images.Dispose();
 			for (int i = 0; i < 4; i++)
 			{
@@ -1096,7 +1096,7 @@ public sealed class TetrisGameControl : UserControl
 		}
 		ImageComponent images = new ImageComponent();
 		Image previousImage = currentImage;
-		currentImage = (Image)images.t(currentShape).Clone();
+		currentImage = (Image)images.GetImage(currentShape).Clone();
 		images.Dispose();
 		try
 		{
@@ -1159,7 +1159,7 @@ public sealed class TetrisGameControl : UserControl
 		}
 		catch (System.Exception ex3)
 		{
-			ControllerStub.bl(this, ex3);
+			ErrorReporter.Report(this, ex3);
 		}
 	}
 
@@ -1185,13 +1185,13 @@ public sealed class TetrisGameControl : UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ControllerStub.bl(this, ex);
+			ErrorReporter.Report(this, ex);
 		}
 	}
 
 	private void OnControlResize(object sender, System.EventArgs e)
 	{
-		ViewModelStub.bo(this);
+		ViewSettings.Apply(this);
 	}
 
 	protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData)

@@ -24,9 +24,9 @@ public sealed class ImageLoader
     }
 }
 
-internal sealed class ServiceStub
+internal sealed class BoardSettings
 {
-    public ServiceStub()
+    public BoardSettings()
     {
     }
 

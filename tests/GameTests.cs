@@ -30,7 +30,7 @@ public class GameTests
 
     private static void Place(TetrisGameControl game, int shape, int rotation, int x, int y)
     {
-        new ModelStub().bk(shape, rotation, ref game.currentPiece);
+        new PieceBuilder().BuildPiece(shape, rotation, ref game.currentPiece);
         game.currentShape = shape;
         game.rotation = rotation;
         game.position = new Point(x, y);
@@ -124,7 +124,7 @@ public class GameTests
             {
                 int[,] piece = new int[4, 4];
                 int[,] before = piece;
-                new ModelStub().bk(shape, rotation, ref piece);
+                new PieceBuilder().BuildPiece(shape, rotation, ref piece);
                 Assert.NotSame(before, piece);
                 int blocks = 0, rows = 0, columns = 0, top = 4, bottom = -1, left = 4, right = -1;
                 for (int i = 0; i < 4; i++)

@@ -51,7 +51,7 @@ public class MenuTests
 
     private static Color BlockColor(int index)
     {
-        return Pixel(new ImageComponent().t(index));
+        return Pixel(new ImageComponent().GetImage(index));
     }
 
     [Fact]

@@ -1,13 +1,13 @@
 /// <summary>
 /// Reports the exceptions that the game control catches; the game goes on.
 /// </summary>
-internal sealed class ControllerStub
+internal sealed class ErrorReporter
 {
-    public ControllerStub()
+    public ErrorReporter()
     {
     }
 
-    internal static void bl(TetrisGameControl control, System.Exception ex)
+    internal static void Report(TetrisGameControl control, System.Exception ex)
     {
         System.Console.Error.WriteLine(ex);
     }

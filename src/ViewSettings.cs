@@ -5,13 +5,13 @@ using System.Windows.Forms;
 /// Applies the view settings of a game control: with the grid on, the board shows a grid of
 /// 16-px cells as its background image; off, none.
 /// </summary>
-public sealed class ViewModelStub
+public sealed class ViewSettings
 {
-    public ViewModelStub()
+    public ViewSettings()
     {
     }
 
-    public static void bo(TetrisGameControl control)
+    public static void Apply(TetrisGameControl control)
     {
         Panel board = control.boardPanel;
         Image previous = board.BackgroundImage;

@@ -1,7 +1,7 @@
 /// <summary>
 /// Builds the pieces: each of the seven shapes in its four rotations.
 /// </summary>
-internal sealed class ModelStub
+internal sealed class PieceBuilder
 {
     /// <summary>
     /// Four entries a shape, one a rotation, each four rows of four columns from the top; X is a
@@ -20,7 +20,7 @@ internal sealed class ModelStub
         ".... ...X .XXX ....", "..X. ..X. ..XX ....", ".... .XXX .X.. ....", ".XX. ..X. ..X. ....",
     };
 
-    public ModelStub()
+    public PieceBuilder()
     {
     }
 
@@ -28,7 +28,7 @@ internal sealed class ModelStub
     /// Assigns a new array to piece, indexed [column, row] with 1 for a block, so that an array
     /// handed on before stays as it is.
     /// </summary>
-    internal void bk(int shape, int rotation, ref int[,] piece)
+    internal void BuildPiece(int shape, int rotation, ref int[,] piece)
     {
         string rows = Shapes[shape * 4 + rotation];
         piece = new int[4, 4];
