@@ -64,7 +64,7 @@ public sealed partial class MainForm : BaseForm
     /// </summary>
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
-        if (keyData == Keys.Return && gameControl.GetAutoPlay())
+        if (keyData == Keys.Return && gameControl.GetPaused())
         {
             PauseClick(this, System.EventArgs.Empty);
             return true;
@@ -99,14 +99,14 @@ public sealed partial class MainForm : BaseForm
     {
         panel2.Visible = false;
         gameControl.RestartGame();
-        toolStripMenuItem3.Checked = gameControl.GetAutoPlay();
+        toolStripMenuItem3.Checked = gameControl.GetPaused();
         gameControl.Focus();
     }
 
     private void PauseClick(object sender, System.EventArgs e)
     {
-        gameControl.SetAutoPlay(!gameControl.GetAutoPlay());
-        toolStripMenuItem3.Checked = gameControl.GetAutoPlay();
+        gameControl.SetPaused(!gameControl.GetPaused());
+        toolStripMenuItem3.Checked = gameControl.GetPaused();
         gameControl.Focus();
     }
 

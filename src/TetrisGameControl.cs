@@ -13,7 +13,7 @@ public sealed class TetrisGameControl : UserControl
 
 	private int speed;
 
-	private bool autoPlay;
+	private bool paused;
 
 	private bool playing;
 
@@ -415,15 +415,15 @@ public sealed class TetrisGameControl : UserControl
 		gameTimer.Interval = speed;
 	}
 
-	public bool GetAutoPlay()
+	public bool GetPaused()
 	{
-		return autoPlay;
+		return paused;
 	}
 
-	public void SetAutoPlay(bool value)
+	public void SetPaused(bool value)
 	{
-		autoPlay = value;
-		ApplyAutoPlay();
+		paused = value;
+		ApplyPause();
 	}
 
 	internal bool IsPlaying()
@@ -436,13 +436,13 @@ public sealed class TetrisGameControl : UserControl
 		playing = value;
 	}
 
-	private void ApplyAutoPlay()
+	private void ApplyPause()
 	{
 		if (!base.DesignMode)
 		{
-			if (autoPlay)
+			if (paused)
 			{
-				// Entering demo mode only stops the timer. No game-over event is raised and
+				// Pausing only stops the timer. No game-over event is raised and
 				// playing stays true.
 				StopGame(raiseGameOver: false);
 			}
@@ -479,8 +479,8 @@ public sealed class TetrisGameControl : UserControl
 			score = 0m;
 			levelLabel.Text = string.Format(StringResolver.Resolve(-356820608), level);
 			scoreLabel.Text = score.ToString();
-			// This call leaves demo mode; the timer starts below.
-			SetAutoPlay(value: false);
+			// This call ends a pause; the timer starts below.
+			SetPaused(value: false);
 		}
 		gameTimer.Start();
 		playing = true;
@@ -1196,8 +1196,8 @@ public sealed class TetrisGameControl : UserControl
 
 	protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData)
 	{
-		// In demo mode only F1–F5 and Return get through.
-		if (autoPlay && System.Windows.Forms.Keys.F1 != keyData && System.Windows.Forms.Keys.F2 != keyData && System.Windows.Forms.Keys.F3 != keyData && System.Windows.Forms.Keys.F4 != keyData && System.Windows.Forms.Keys.F5 != keyData && System.Windows.Forms.Keys.Return != keyData)
+		// While paused only F1–F5 and Return get through.
+		if (paused && System.Windows.Forms.Keys.F1 != keyData && System.Windows.Forms.Keys.F2 != keyData && System.Windows.Forms.Keys.F3 != keyData && System.Windows.Forms.Keys.F4 != keyData && System.Windows.Forms.Keys.F5 != keyData && System.Windows.Forms.Keys.Return != keyData)
 		{
 			return false;
 		}
@@ -1206,9 +1206,9 @@ public sealed class TetrisGameControl : UserControl
 		{
 			if (keyData == System.Windows.Forms.Keys.Return)
 			{
-				// Return reapplies the current demo setting. When demo mode is off, this resumes
+				// Return reapplies the pause setting. When the game is not paused, this resumes
 				// the timer of a game still in play without a reset.
-				ApplyAutoPlay();
+				ApplyPause();
 			}
 			if (!playing && System.Windows.Forms.Keys.F1 != keyData && System.Windows.Forms.Keys.F2 != keyData && System.Windows.Forms.Keys.F3 != keyData && System.Windows.Forms.Keys.F4 != keyData && System.Windows.Forms.Keys.F5 != keyData && System.Windows.Forms.Keys.Return != keyData)
 			{

@@ -91,7 +91,7 @@ public class MenuTests
             Assert.Equal(rotation, game.rotation);
             GameTests.Press(game, Keys.Return);
             Assert.False(pause.Checked);
-            Assert.False(game.GetAutoPlay());
+            Assert.False(game.GetPaused());
             Assert.True(game.gameTimer.Enabled);
         }
     }
