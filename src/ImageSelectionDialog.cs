@@ -345,10 +345,10 @@ public sealed class ImageSelectionDialog : BaseForm
     /// <summary>
     ///     Sets the <see cref="selectedIndex" /> field.
     /// </summary>
-    /// <param name="result"> The result.</param>
-    internal void SetSelectedIndex(int result) {
+    /// <param name="index"> The index of the image.</param>
+    internal void SetSelectedIndex(int index) {
         // Not range-checked; set it before the dialog loads.
-        selectedIndex = result;
+        selectedIndex = index;
     }
 
     private void ImageSelectionDialogLoad(object sender, EventArgs e) {
@@ -401,40 +401,40 @@ public sealed class ImageSelectionDialog : BaseForm
     /// nothing.
     /// </summary>
     private void ImageSelectionDialogKeyDown(object sender, KeyEventArgs e) {
-        bool flag = false;
-        bool flag2 = false;
+        bool moveRight = false;
+        bool moveLeft = false;
         switch (e.KeyCode) {
             case Keys.Right:
-                flag = true;
+                moveRight = true;
                 break;
             case Keys.Left:
-                flag2 = true;
+                moveLeft = true;
                 break;
         }
-        if (!flag && !flag2) {
+        if (!moveRight && !moveLeft) {
             return;
         }
-        if (flag) {
+        if (moveRight) {
             if (panels.Length - 1 == currentIndex) {
                 currentIndex = 0;
             } else {
                 currentIndex++;
             }
         }
-        if (flag2) {
+        if (moveLeft) {
             if (currentIndex == 0) {
                 currentIndex = panels.Length - 1;
             } else {
                 currentIndex--;
             }
         }
-        Panel panel = panels[currentIndex];
-        for (int h = 0; h < panels.Length; h++) {
-            Panel panel2 = panels[h];
-            if (object.ReferenceEquals(panel2, panel)) {
-                panel2.BackColor = Color.Red;
+        Panel selected = panels[currentIndex];
+        for (int index = 0; index < panels.Length; index++) {
+            Panel panel = panels[index];
+            if (object.ReferenceEquals(panel, selected)) {
+                panel.BackColor = Color.Red;
             } else {
-                panel2.BackColor = Color.White;
+                panel.BackColor = Color.White;
             }
         }
     }
