@@ -499,7 +499,7 @@ public sealed class TetrisGameControl : UserControl
 			{
 				if (1 == currentPiece[column, row])
 				{
-					result += -1;
+					result--;
 					break;
 				}
 			}
@@ -541,7 +541,7 @@ public sealed class TetrisGameControl : UserControl
 			{
 				if (1 == currentPiece[column, row])
 				{
-					result += -1;
+					result--;
 					break;
 				}
 			}
@@ -615,21 +615,21 @@ public sealed class TetrisGameControl : UserControl
 					int leftExtent = GetLeftExtent();
 					if (position.X > -(leftExtent - 1))
 					{
-						for (int j = 0; j < 4; j++)
+						for (int row = 0; row < 4; row++)
 						{
-							for (int k = 0; k < 4; k++)
+							for (int column = 0; column < 4; column++)
 							{
-								int cellX = position.X + k;
-								int cellY = position.Y + j;
+								int cellX = position.X + column;
+								int cellY = position.Y + row;
 								// Blocks at negative coordinates are skipped, so a piece partly
 								// above the board collides only through its visible cells.
-								if (0 <= cellX && 0 <= cellY && cellX + 1 <= 12 && 1 == currentPiece[k, j] && 1 == board[cellX - 1, cellY])
+								if (0 <= cellX && 0 <= cellY && cellX + 1 <= 12 && 1 == currentPiece[column, row] && 1 == board[cellX - 1, cellY])
 								{
 									return false;
 								}
 							}
 						}
-						position.X += -1;
+						position.X--;
 					}
 					else
 					{
@@ -648,13 +648,13 @@ public sealed class TetrisGameControl : UserControl
 					int rightExtent = GetRightExtent();
 					if (position.X < 12 - rightExtent)
 					{
-						for (int l = 0; l < 4; l++)
+						for (int row = 0; row < 4; row++)
 						{
 							for (int column = 0; column < 4; column++)
 							{
 								int cellX = position.X + column;
-								int cellY = position.Y + l;
-								if (0 <= cellX && 0 <= cellY && 1 == currentPiece[column, l] && 1 == board[cellX + 1, cellY])
+								int cellY = position.Y + row;
+								if (0 <= cellX && 0 <= cellY && 1 == currentPiece[column, row] && 1 == board[cellX + 1, cellY])
 								{
 									return false;
 								}
@@ -667,9 +667,9 @@ public sealed class TetrisGameControl : UserControl
 						return false;
 					}
 				}
-				catch (System.Exception ex2)
+				catch (System.Exception ex)
 				{
-					throw ex2;
+					throw ex;
 				}
 			}
 			else if (direction == 8)
@@ -699,9 +699,9 @@ public sealed class TetrisGameControl : UserControl
 						return false;
 					}
 				}
-				catch (System.Exception ex3)
+				catch (System.Exception ex)
 				{
-					throw ex3;
+					throw ex;
 				}
 			}
 			// Only successful moves reach this line. A direction other than 2, 4 or 8 redraws the
@@ -709,9 +709,9 @@ public sealed class TetrisGameControl : UserControl
 			RenderBoard();
 			return true;
 		}
-		catch (System.Exception ex4)
+		catch (System.Exception ex)
 		{
-			ErrorReporter.Report(this, ex4);
+			ErrorReporter.Report(this, ex);
 			return false;
 		}
 	}
@@ -745,16 +745,16 @@ public sealed class TetrisGameControl : UserControl
 			}
 			try
 			{
-				for (int k = 0; k < 4; k++)
+				for (int row = 0; row < 4; row++)
 				{
-					for (int l = 0; l < 4; l++)
+					for (int column = 0; column < 4; column++)
 					{
-						if (1 != rotated[l, k])
+						if (1 != rotated[column, row])
 						{
 							continue;
 						}
-						int cellX = position.X + l;
-						int cellY = position.Y + k;
+						int cellX = position.X + column;
+						int cellY = position.Y + row;
 						// A rotated block outside the board is rejected, including one above the
 						// top. Because of this a piece that has not fully entered cannot rotate.
 						if (cellY >= 0)
@@ -781,9 +781,9 @@ public sealed class TetrisGameControl : UserControl
 					}
 				}
 			}
-			catch (System.Exception ex2)
+			catch (System.Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			// The state is committed only after every rotated cell has passed the checks, so a
 			// rejected rotation leaves the piece unchanged.
@@ -792,9 +792,9 @@ public sealed class TetrisGameControl : UserControl
 			RenderBoard();
 			return true;
 		}
-		catch (System.Exception ex3)
+		catch (System.Exception ex)
 		{
-			ErrorReporter.Report(this, ex3);
+			ErrorReporter.Report(this, ex);
 			return false;
 		}
 	}
@@ -824,11 +824,11 @@ public sealed class TetrisGameControl : UserControl
 				}
 				if (12 != filled)
 				{
-					row += -1;
+					row--;
 					continue;
 				}
 				result++;
-				for (int y = row; y >= 0; y += -1)
+				for (int y = row; y >= 0; y--)
 				{
 					for (int j = 0; j < 12; j++)
 					{
@@ -922,7 +922,6 @@ public sealed class TetrisGameControl : UserControl
 				levelLabel.Text = string.Format(StringResolver.Resolve(-356820608), level);
 			}
 			decimal points = 0m;
-			decimal maxScore = default(decimal);
 			switch (cleared)
 			{
 			case 1:
@@ -939,7 +938,7 @@ public sealed class TetrisGameControl : UserControl
 				break;
 			}
 			// The score is capped at twenty nines.
-			maxScore = 99999999999999999999m;
+			decimal maxScore = 99999999999999999999m;
 			if (maxScore < score + points)
 			{
 				score = maxScore;
@@ -1031,17 +1030,17 @@ public sealed class TetrisGameControl : UserControl
 			int cellSize = 16;
 			nextCells = new System.Windows.Forms.PictureBox[gridSize, gridSize];
 			int x = 0;
-			for (int k = 0; k < gridSize; k++)
+			for (int column = 0; column < gridSize; column++)
 			{
 				// The offset is added before use, so the preview cells start at 16 px and fill
 				// 16–64 inside the 96 px panel.
 				x += cellSize;
 				int y = 0;
-				for (int l = 0; l < gridSize; l++)
+				for (int row = 0; row < gridSize; row++)
 				{
 					y += cellSize;
-					nextCells[k, l] = new System.Windows.Forms.PictureBox();
-					System.Windows.Forms.PictureBox cell = nextCells[k, l];
+					nextCells[column, row] = new System.Windows.Forms.PictureBox();
+					System.Windows.Forms.PictureBox cell = nextCells[column, row];
 					cell.Location = new System.Drawing.Point(x, y);
 					cell.Size = new System.Drawing.Size(cellSize, cellSize);
 					cell.Visible = false;
@@ -1072,7 +1071,7 @@ public sealed class TetrisGameControl : UserControl
 					nextCells[j, i].Image = nextImage;
 					try
 					{
-						nextCells[j, i].Visible = ((1 == nextPiece[j, i]) ? true : false);
+						nextCells[j, i].Visible = 1 == nextPiece[j, i];
 					}
 					catch (System.Exception)
 					{
@@ -1109,7 +1108,7 @@ public sealed class TetrisGameControl : UserControl
 						// Locked cells are told apart by reference to blockImage. currentImage is
 						// cloned again on every call, so cells drawn by the previous frame are
 						// cleared here.
-						if (1 != board[j, i] && boardCells[j, i].Visible && (object)boardCells[j, i].Image != blockImage)
+						if (1 != board[j, i] && boardCells[j, i].Visible && boardCells[j, i].Image != blockImage)
 						{
 							boardCells[j, i].Image = null;
 							boardCells[j, i].Visible = false;
@@ -1123,17 +1122,17 @@ public sealed class TetrisGameControl : UserControl
 			// No cell still shown holds the previous frame's image now.
 			previousImage?.Dispose();
 			int drawn = 0;
-			for (int k = 0; k < 4; k++)
+			for (int row = 0; row < 4; row++)
 			{
-				for (int l = 0; l < 4; l++)
+				for (int column = 0; column < 4; column++)
 				{
-					int cellX = l + position.X;
-					int cellY = k + position.Y;
+					int cellX = column + position.X;
+					int cellY = row + position.Y;
 					try
 					{
 						if (0 <= cellX && cellX < 12 && 0 <= cellY && cellY < 24)
 						{
-							if (1 == currentPiece[l, k])
+							if (1 == currentPiece[column, row])
 							{
 								boardCells[cellX, cellY].Image = currentImage;
 								boardCells[cellX, cellY].Visible = true;
@@ -1145,7 +1144,7 @@ public sealed class TetrisGameControl : UserControl
 									return;
 								}
 							}
-							else if ((object)boardCells[cellX, cellY].Image == currentImage && boardCells[cellX, cellY].Visible)
+							else if (boardCells[cellX, cellY].Image == currentImage && boardCells[cellX, cellY].Visible)
 							{
 								boardCells[cellX, cellY].Visible = false;
 							}
@@ -1157,9 +1156,9 @@ public sealed class TetrisGameControl : UserControl
 				}
 			}
 		}
-		catch (System.Exception ex3)
+		catch (System.Exception ex)
 		{
-			ErrorReporter.Report(this, ex3);
+			ErrorReporter.Report(this, ex);
 		}
 	}
 
